@@ -133,6 +133,10 @@ public class WheelAndroidScript : MonoBehaviour
 		// each step. From a larger value it first falls by decellarationSpeed per step.
 		if (!carScript.braked)
 		    Decellaration();
+
+		// The friction curves are copies, so the slip and grip set on them are written back.
+		wheelCollider.forwardFriction = tempFwdFriction;
+		wheelCollider.sidewaysFriction = tempSideFriction;
     }
 
     void WheelPosition()
