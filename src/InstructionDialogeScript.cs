@@ -46,8 +46,8 @@ public GameObject BlackBg;
 	void ShowOtherControls()
 	{
 			OtherControls.SetActive(true);
-			TimerScriptObj.StartTimer();
 			GameConstants.IsGamePaused = false;
+			TimerScriptObj.StartTimer();
 			this.gameObject.SetActive(false);
 	}
 		
