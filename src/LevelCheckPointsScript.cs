@@ -70,9 +70,9 @@ public class LevelCheckPointsScript : MonoBehaviour {
 				LevelCheckPoint[GameConstants.CurrentCheckPoint].SetActive(true);
 				ArrowScriptObj[GameConstants.SelectedCar].Target = LevelCheckPoint[GameConstants.CurrentCheckPoint].transform;
 				
-				// Length - (CheckPointsCount - 1): with 3 checkpoints, the first pass shows 1 and
-				// the next 2, counting up although the text says remaining.
-				NotificationDialoge.GetComponent<NotificationDialogeScript>().TText((LevelCheckPoint.Length - (CheckPointsCount-1))+ " CHECKPOINT REMAINING! ");
+				// CheckPointsCount - 1 are still to reach: with 3 checkpoints, the first pass shows 2
+				// and the next 1.
+				NotificationDialoge.GetComponent<NotificationDialogeScript>().TText((CheckPointsCount-1)+ " CHECKPOINT REMAINING! ");
 				NotificationDialoge.SetActive(true);
 				iTween.MoveTo(NotificationDialoge, iTween.Hash
 				(
