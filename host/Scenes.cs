@@ -113,6 +113,8 @@ namespace Host
 			mainCamera.transform.position = new Vector3(0, -995, -10);
 			HudCameraScript hudScript = hud.gameObject.AddComponent<HudCameraScript>();
 			CarCameraControlScript follow = mainCamera.AddComponent<CarCameraControlScript>();
+			// Before the dialogs: a level-end Restart resets the checkpoint count in its frame, after this script's Update.
+			LevelCheckPointsScript checkPoints = Make("CheckPoints", null, 0, 0, 0).AddComponent<LevelCheckPointsScript>();
 
 			// The driving HUD, on the right half: the steering wheel is a GUI rect at the bottom left.
 			GameObject controls = Make("OtherControls", null, 0, 0, 0);
@@ -212,7 +214,6 @@ namespace Host
 			hudScript.HornSound = Clip("Horn", 1);
 			hudScript.ButtonSound = click;
 
-			LevelCheckPointsScript checkPoints = Make("CheckPoints", null, 0, 0, 0).AddComponent<LevelCheckPointsScript>();
 			checkPoints.NotificationDialoge = notification;
 			checkPoints.CheckPointText = checkPointText;
 			checkPoints.UIElements = new GameObject[0];
