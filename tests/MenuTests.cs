@@ -92,17 +92,22 @@ public class MenuTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Run("wait 1", "tap ExitButton");
-			Assert.True(GameRun.Find("ExitDialoge").activeSelf);
+			void ShownCentredWithTheMenuLocked()
+			{
+				run.Run("tap ExitButton", "wait 1.2");
+				Vector3 at = GameRun.Find("ExitDialoge").transform.position, centre = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+				Assert.Equal(centre.x, at.x, 2);
+				Assert.Equal(centre.y, at.y, 2);
+				Assert.False(Enabled("PlayButton") || Enabled("ExitButton"));
+			}
+			run.Run("wait 1");
+			ShownCentredWithTheMenuLocked();
 			Assert.Contains("Chartboost interstitial shown", run.Output);
-			// The button leaves the menu working; the back key centres the dialog and locks the menu.
-			Assert.True(Enabled("PlayButton"));
-			run.Run("key Escape", "wait 1.2");
-			Assert.False(Enabled("PlayButton"));
 			run.Run("tap ExitDialoge/NoButton", "wait 1.2");
 			Assert.Null(GameRun.Find("ExitDialoge"));
-			Assert.True(Enabled("PlayButton"));
-			run.Run("key Escape", "wait 1.2", "tap ExitDialoge/YesButton");
+			Assert.True(Enabled("PlayButton") && Enabled("ExitButton"));
+			ShownCentredWithTheMenuLocked();
+			run.Run("tap ExitDialoge/YesButton");
 			Assert.True(EngineHost.QuitRequested);
 		}
 	}

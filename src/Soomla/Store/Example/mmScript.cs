@@ -269,13 +269,14 @@ namespace Soomla.Store.Example
 		{
 			Debug.Log("Exit Button Clicked");
 			PlayButtonSound();
-			// Unlike the back key, this neither centres the dialog nor disables the menu buttons.
-			ExitDialogeObj.SetActive(true);
 		}
 		
 		void ExitButtonTouchEndEvent()
 		{
 			Debug.Log("Exit Button Released");
+			// Shown as the back key shows it, once the button is released: a disabled button
+			// would ignore its own touch end.
+			OnBackButtonPressed();
 		}
 		
 		void PlayButtonSound()
