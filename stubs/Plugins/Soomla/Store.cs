@@ -22,12 +22,10 @@ namespace Soomla.Store
 	public class PurchaseWithMarket : PurchaseType
 	{
 		public readonly string ProductId;
-		public readonly double Price;
 
 		public PurchaseWithMarket(string productId, double price)
 		{
 			ProductId = productId;
-			Price = price;
 		}
 	}
 
