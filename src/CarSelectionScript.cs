@@ -62,12 +62,12 @@ public class CarSelectionScript : MonoBehaviour
 		                                                                      speed [GameConstants.SelectedCar].transform.localScale.z);
 		
 		gears [GameConstants.SelectedCar].transform.localScale = new Vector3 ((gearsXvalues / 5) * gearsvalues [GameConstants.SelectedCar],
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.y, 
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.z);
+		                                                                      gears [GameConstants.SelectedCar].transform.localScale.y, 
+		                                                                      gears [GameConstants.SelectedCar].transform.localScale.z);
 		
 		steer [GameConstants.SelectedCar].transform.localScale = new Vector3 ((steerXvalues / 30) * steervalues [GameConstants.SelectedCar],
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.y, 
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.z);
+		                                                                      steer [GameConstants.SelectedCar].transform.localScale.y, 
+		                                                                      steer [GameConstants.SelectedCar].transform.localScale.z);
 		Features ();
 	}
 	
@@ -193,13 +193,13 @@ public class CarSelectionScript : MonoBehaviour
 		                                                     speed [GameConstants.SelectedCar].transform.localScale.z);
 
 		gears [GameConstants.SelectedCar].transform.localScale = new Vector3 ((gearsXvalues / 5) * gearsvalues [GameConstants.SelectedCar],
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.y, 
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.z);
+		                                                                      gears [GameConstants.SelectedCar].transform.localScale.y, 
+		                                                                      gears [GameConstants.SelectedCar].transform.localScale.z);
 
 
 		steer [GameConstants.SelectedCar].transform.localScale = new Vector3 ((steerXvalues / 30) * steervalues [GameConstants.SelectedCar],
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.y, 
-		                                                                      speed [GameConstants.SelectedCar].transform.localScale.z);
+		                                                                      steer [GameConstants.SelectedCar].transform.localScale.y, 
+		                                                                      steer [GameConstants.SelectedCar].transform.localScale.z);
 	}
 
 	void PlayButtonSound()

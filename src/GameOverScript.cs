@@ -84,6 +84,7 @@ public class GameOverScript : MonoBehaviour
 	void HomeButtonClickReleaseEvent()
 	{
 		Debug.Log("GameOverScript : Home Button Released");
+		Time.timeScale =1;
 		Application.LoadLevel("MainMenuScene");
 	}
 	

@@ -84,11 +84,6 @@ public class HudCameraScript : MonoBehaviour
 		HandBrakeButton.GetComponent<ButtonScript>().onTouchEnd += HandBrakeButtonReleaseEvent;
 
 		
-		// Pause handlers are added a second time, so a single pause press runs the click handler
-		// twice.
-		PauseButton.GetComponent<ButtonScript>().onTouchDown += PauseButtonClickEvent;
-		PauseButton.GetComponent<ButtonScript>().onTouchEnd += PauseButtonReleaseEvent;
-		
 		SoundButton.GetComponent<ButtonScript>().onTouchDown += SoundButtonClickEvent;
 		SoundButton.GetComponent<ButtonScript>().onTouchEnd += SoundButtonReleaseEvent;
 		

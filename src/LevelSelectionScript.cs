@@ -368,8 +368,9 @@ public class LevelSelectionScript : MonoBehaviour
 	//Func to enable both buttos
 	void EnableButtons() {
 
+		// Locked levels stay disabled, as at start-up.
 		for (var i = 0; i < LevelImages.Length; i++) {
-			LevelImages[i].GetComponent<ButtonScript>().isEnabled = true;
+			LevelImages[i].GetComponent<ButtonScript>().isEnabled = i <= PlayerPrefs.GetInt(GameConstants.UnlockedLevelsNumber);
 		}
       
 		HomeButton.GetComponent<ButtonScript>().isEnabled = true;

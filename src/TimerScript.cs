@@ -14,7 +14,7 @@ public class TimerScript : MonoBehaviour
 	{
 		time = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel,0);
 		// Initial text, for example 120 gives "2:00" and 90 gives "1:30".
-		timer.text =(time/60) + ":" + (time % 60)+((time%60)>0 ? "" : "0"); 
+		timer.text =(time/60) + ":" + ((time%60)<10 ? "0" : "") + (time % 60); 
         isCoroutine = false;
 		IsTimeOver = false;
         TotalTime = time;
@@ -56,8 +56,9 @@ public class TimerScript : MonoBehaviour
     public int GetElapsedTime()
     {
        
-        // For example, TotalTime 120 and time 45 gives 75 seconds elapsed.
-        return TotalTime - time;
+        // For example, TotalTime 120 and time 45 gives 75 seconds elapsed; once time ends at -1,
+        // all 120 have.
+        return TotalTime - (time > 0 ? time : 0);
     }
 
     public int GetRemainingTime()
@@ -72,8 +73,9 @@ public class TimerScript : MonoBehaviour
 	public void StartTimer()
 	{
         Debug.Log("TimerScript: Timer is Started");
-		// Restarting always begins from the level's full time.
+		// Restarting always begins from the level's full time, and the time is no longer over.
 		time = TotalTime;
+		IsTimeOver = false;
         StartCoroutine("countdown");
 	}
 

@@ -179,7 +179,7 @@ public class WheelAndroidScript : MonoBehaviour
 		speedFactor = transform.parent.root.rigidbody.velocity.magnitude / carScript.lowestSteerAtSpeed;
         float steerAngle = Mathf.Lerp(carScript.lowSpeedSteerAngel, carScript.highSpeedSteerAngel, speedFactor);
         if (invertSteer){
-            steerAngle *= CarSteeringScriptObj.GetAngle();
+            steerAngle *= -CarSteeringScriptObj.GetAngle();
         }
         else{
         	steerAngle *= CarSteeringScriptObj.GetAngle();

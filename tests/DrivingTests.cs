@@ -96,6 +96,10 @@ public class DrivingTests
 			run.Run("press 130 120", "drag 230 120", "wait 0.1");
 			// A quarter turn of the 500 degree wheel times car 2's low speed steer angle, 20.
 			Assert.Equal(20 * 90 / 500f, Wheel(false).steerAngle, 3);
+			// A wheel set to invert steers the other way.
+			Hud().WheelAndroidScriptObj1[2].invertSteer = true;
+			run.Run("wait 0.1");
+			Assert.Equal(-20 * 90 / 500f, Wheel(false).steerAngle, 3);
 			run.Run("move Car2 2050 -1000 40", "wait 0.1");
 			Transform car = GameRun.Find("Car2").transform;
 			Assert.True(Vector3.Distance(car.position, GameRun.Find("Main Camera").transform.position) < 8);
@@ -153,6 +157,12 @@ public class DrivingTests
 			timer.ResumeTimer();
 			run.Run("wait 1");
 			Assert.Equal("2:59", Timer());
+			// Started again after a stop, the time is no longer over.
+			timer.StopTimer();
+			timer.StartTimer();
+			run.Run("wait 1");
+			Assert.False(timer.GetIsTimeOver());
+			Assert.Equal("4:00", Timer());
 		}
 	}
 

@@ -204,8 +204,10 @@ public class LevelEndTests
 			Assert.Null(GameRun.Find("GameOverDialoge"));
 			Begin(run);
 			ShowGameOver(run);
+			Time.timeScale = 0;
 			run.Run("tap GameOverDialoge/HomeButton");
 			Assert.Equal("MainMenuScene", Application.loadedLevelName);
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 

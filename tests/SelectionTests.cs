@@ -42,6 +42,7 @@ public class SelectionTests
 			Assert.Null(GameRun.Find("LockedDialoge"));
 			Assert.True(Button("LevelImage0").isEnabled);
 			Assert.True(Button("HomeButton").isEnabled);
+			Assert.True(Locked(2));
 		}
 	}
 

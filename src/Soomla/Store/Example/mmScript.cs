@@ -60,7 +60,7 @@ namespace Soomla.Store.Example
 			}
 			// Music is started only when it is not already playing, so returning to the menu does
 			// not restart the track.
-			if(!GameObject.Find("BgMusic").GetComponent<AudioSource>().audio.isPlaying)
+			if(!GameObject.Find("HudCamera").GetComponent<AudioSource>().audio.isPlaying)
 			{
 				PlayMusic();
 			}
