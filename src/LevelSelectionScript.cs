@@ -368,7 +368,6 @@ public class LevelSelectionScript : MonoBehaviour
 	//Func to enable both buttos
 	void EnableButtons() {
 
-		// Locked levels stay disabled, as at start-up.
 		for (var i = 0; i < LevelImages.Length; i++) {
 			LevelImages[i].GetComponent<ButtonScript>().isEnabled = i <= PlayerPrefs.GetInt(GameConstants.UnlockedLevelsNumber);
 		}

@@ -56,8 +56,7 @@ public class TimerScript : MonoBehaviour
     public int GetElapsedTime()
     {
        
-        // For example, TotalTime 120 and time 45 gives 75 seconds elapsed; once time ends at -1,
-        // all 120 have.
+        // For example, TotalTime 120 and time 45 gives 75 seconds elapsed.
         return TotalTime - (time > 0 ? time : 0);
     }
 
@@ -73,7 +72,7 @@ public class TimerScript : MonoBehaviour
 	public void StartTimer()
 	{
         Debug.Log("TimerScript: Timer is Started");
-		// Restarting always begins from the level's full time, and the time is no longer over.
+		// Restarting always begins from the level's full time.
 		time = TotalTime;
 		IsTimeOver = false;
         StartCoroutine("countdown");
