@@ -9,7 +9,7 @@ public static class AdNetworkScript {
     private static string AdmobInterstitialAdUnitId_android = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
     private static string LeadboltInterstitialId_android = "YOUR_LEADBOLT_APP_KEY";
 
-    		public static void LoadAdNwtorks()
+    		public static void LoadAdNetworks()
 			{
 				// Ads run only when the stored flag is exactly 1; any other value, including the
 				// default 0 when unset, skips every ad call.

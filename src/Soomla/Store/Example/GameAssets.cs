@@ -13,7 +13,7 @@ namespace Soomla.Store.Example
 		/// Market product id for the purchase, separate from the item id "remove_ads" that purchase
 		/// events are matched on.
 		/// </summary>
-		public const string NO_ADDS_PRODUCT_ID = "com.garretra.removeads"; 
+		public const string NO_ADS_PRODUCT_ID = "com.garretra.removeads"; 
 		/// <summary>
 		/// see parent.
 		/// </summary>
@@ -61,7 +61,7 @@ namespace Soomla.Store.Example
 		     "Remove Ads",                                                   // name
 		     "No More Ads Now!",                     // description
 		     "remove_ads",                                                    // item id
-		     new PurchaseWithMarket(NO_ADDS_PRODUCT_ID, 1.00)
+		     new PurchaseWithMarket(NO_ADS_PRODUCT_ID, 1.00)
 		     );
 		
 	}

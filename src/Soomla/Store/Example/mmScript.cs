@@ -36,7 +36,7 @@ namespace Soomla.Store.Example
 			// reload of the menu scene.
 			if(GameConstants.IsFirstTimeGameStart)
 			{
-				AdNetworkScript.LoadAdNwtorks();
+				AdNetworkScript.LoadAdNetworks();
 				AdNetworkScript.ShowAdmobBanner();
 
 				GameConstants.IsFirstTimeGameStart=false;
