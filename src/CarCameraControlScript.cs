@@ -73,8 +73,8 @@ public class CarCameraControlScript : MonoBehaviour
 			rotationVector.y = car[GameConstants.SelectedCar].eulerAngles.y;		
 		}
 
-		float acc = car[GameConstants.SelectedCar].rigidbody.velocity.magnitude;
+		float speed = car[GameConstants.SelectedCar].rigidbody.velocity.magnitude;
 		// 20 units/s gives 60 + 20 * 0.5 = 70 degrees.
-		camera.fieldOfView = DefaultFOV + acc*zoomRacio;
+		camera.fieldOfView = DefaultFOV + speed*zoomRacio;
 	}
 }

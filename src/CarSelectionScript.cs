@@ -22,7 +22,7 @@ public class CarSelectionScript : MonoBehaviour
 	public float speedXvalues;
 	public float gearsXvalues;
 	public float steerXvalues;
-	private Vector3 vvv;
+	private Vector3 punchAmount;
 	
 	
 	// Use this for initialization
@@ -47,7 +47,7 @@ public class CarSelectionScript : MonoBehaviour
 		iTween.PunchRotation (PreviousCarButton, new Vector3(0,0,20), 2.3f);
 		iTween.PunchRotation (HomeButton, new Vector3(0,0,20), 2.3f);
 
-		vvv = new Vector3 (1, 1, 1);
+		punchAmount = new Vector3 (1, 1, 1);
 
 		// Base widths are read from the bars of the car selected when the screen opens, and are
 		// reused for every car afterwards.
@@ -181,9 +181,9 @@ public class CarSelectionScript : MonoBehaviour
 		gears [GameConstants.SelectedCar].SetActive (true);
 		steer [GameConstants.SelectedCar].SetActive (true);
 
-		iTween.PunchScale (speed[GameConstants.SelectedCar],vvv,1f);
-		iTween.PunchScale (gears[GameConstants.SelectedCar],vvv,1f);
-		iTween.PunchScale (steer[GameConstants.SelectedCar],vvv,1f);
+		iTween.PunchScale (speed[GameConstants.SelectedCar],punchAmount,1f);
+		iTween.PunchScale (gears[GameConstants.SelectedCar],punchAmount,1f);
+		iTween.PunchScale (steer[GameConstants.SelectedCar],punchAmount,1f);
 	}
 
 	void calculations()
