@@ -72,7 +72,7 @@ public class LevelCheckPointsScript : MonoBehaviour {
 				
 				// CheckPointsCount - 1 are still to reach: with 3 checkpoints, the first pass shows 2
 				// and the next 1.
-				NotificationDialoge.GetComponent<NotificationDialogeScript>().TText((CheckPointsCount-1)+ " CHECKPOINT REMAINING! ");
+				NotificationDialoge.GetComponent<NotificationDialogeScript>().SetText((CheckPointsCount-1)+ " CHECKPOINT REMAINING! ");
 				NotificationDialoge.SetActive(true);
 				iTween.MoveTo(NotificationDialoge, iTween.Hash
 				(

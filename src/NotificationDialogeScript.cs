@@ -56,8 +56,8 @@ public class NotificationDialogeScript : MonoBehaviour {
 	/// <summary>
 	/// Must be called before the object is enabled, because OnEnable copies this text in.
 	/// </summary>
-	public void TText(string ttext){
-		nText = ttext;
-	}//EndFunc TText()
+	public void SetText(string text){
+		nText = text;
+	}//EndFunc SetText()
 
 }//End Class NotificationDialogeScript<MonoBehaviour>
