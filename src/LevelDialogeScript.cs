@@ -138,21 +138,21 @@ public class LevelDialogeScript : MonoBehaviour {
 		score = 80;
 
 		//Calculatings
-		var sScoretemp = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 20 / 100;
+		var twoStarTime = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 20 / 100;
 		// Thresholds are 20/35/45/55 percent of the level's first design value. With 100 they are
 		// 20, 35, 45 and 55, so 40 left gives 3 stars and 55 or more gives 5.
-		var s3Scoretemp = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 35 / 100;
-		var s4Scoretemp = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 45 / 100;
-		var s5Scoretemp = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 55 / 100;
+		var threeStarTime = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 35 / 100;
+		var fourStarTime = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 45 / 100;
+		var fiveStarTime = LevelDesignScript.GetLevelArraySingleElement(GameConstants.CurrentLevel, 0) * 55 / 100;
 
 		//Assign Star Count
-		if (TimerScriptObj.GetRemainingTime() < sScoretemp){
+		if (TimerScriptObj.GetRemainingTime() < twoStarTime){
 			starCount = 1;
-		}else if (TimerScriptObj.GetRemainingTime() < s3Scoretemp){
+		}else if (TimerScriptObj.GetRemainingTime() < threeStarTime){
 			starCount = 2;
-		}else if (TimerScriptObj.GetRemainingTime() < s4Scoretemp){
+		}else if (TimerScriptObj.GetRemainingTime() < fourStarTime){
 			starCount = 3;
-		}else if (TimerScriptObj.GetRemainingTime() < s5Scoretemp){
+		}else if (TimerScriptObj.GetRemainingTime() < fiveStarTime){
 			starCount = 4;
 		}else{
             starCount = 5;
