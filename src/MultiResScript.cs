@@ -16,7 +16,7 @@ public class MultiResScript : MonoBehaviour {
 	//Eligble
 	public Camera HudCamera;				//Camera
 	float BaseWidth = 800;					//800 For Landscape
-	float BaseHight = 480;					//480 for Landscape		
+	float BaseHeight = 480;					//480 for Landscape		
 	public bool isMultiResPos = false;		//If Its for repositoring objects/Sets true
 
 	//Execution for first Time
@@ -26,7 +26,7 @@ public class MultiResScript : MonoBehaviour {
 		if (isMultiResPos) {
 			// Positioning mode forces the camera to the 800:480 aspect instead of scaling this
 			// object.
-			HudCamera.aspect = BaseWidth / BaseHight;
+			HudCamera.aspect = BaseWidth / BaseHeight;
 		} else {
 			MultiResFunc ();
 		}
@@ -38,7 +38,7 @@ public class MultiResScript : MonoBehaviour {
 	{
 		//Subunits
 		float w1 = BaseWidth / 100;
-		float h1 = BaseHight / 100;
+		float h1 = BaseHeight / 100;
 		
 		float defScreenSize = (HudCamera.orthographicSize) * 2;
 		

@@ -108,7 +108,7 @@ public class PauseDialogeScript : MonoBehaviour
 
 
 		//Slide It Out And Deactivate It
-        DisapearDialoge();
+        DisappearDialoge();
     }
 
     private void RestartButtonReleaseEvent()
@@ -128,7 +128,7 @@ public class PauseDialogeScript : MonoBehaviour
 
 
 	//Func to Hide Me
-	void DisapearDialoge(){
+	void DisappearDialoge(){
 		// Slides back to the x recorded in Start. Only on completion are the controls restored and
 		// the dialog disabled, which in turn resumes the timer through OnDisable.
 		iTween.MoveTo(this.transform.gameObject, iTween.Hash("x", InitialPos.x, "time", .5f, "easeType", "easeOutExpo","oncomplete","DialogeSetActiveFalse","oncompletetarget",this.transform.gameObject));

@@ -53,17 +53,17 @@ public class RateUsDialogeScript : MonoBehaviour
         LevelDialoge.SetActive(true);	
         BlackBg.SetActive(true);
 		PlayerPrefs.SetInt(GameConstants.IsAppRated,1);
-		DisapearDialoge();
+		DisappearDialoge();
 		Application.OpenURL(GameConstants.RateUsLink);	
 	}
 	
 	void RateLaterButtonReleaseEvent()
 	{
 		Debug.Log("RateUsDialogeScript : Rate Later Button Released");
-		DisapearDialoge();
+		DisappearDialoge();
 	}
 	
-	void DisapearDialoge()
+	void DisappearDialoge()
 	{
         BlackBg.SetActive(false);
         ShowLevelDialoge();

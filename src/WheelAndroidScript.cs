@@ -121,10 +121,10 @@ public class WheelAndroidScript : MonoBehaviour
     void FixedUpdate()
     {
         if (typeOfWheel == wheelTypes.Motor || typeOfWheel == wheelTypes.SteerAndMotor)
-            TorqueControle();
+            TorqueControl();
 
         if (typeOfWheel == wheelTypes.Steer || typeOfWheel == wheelTypes.SteerAndMotor)
-            SteerControle();
+            SteerControl();
 
         if (handBreakable)
             HandBrake();
@@ -171,7 +171,7 @@ public class WheelAndroidScript : MonoBehaviour
 
     }
 
-    void SteerControle()
+    void SteerControl()
     {
 		// Lerp clamps the factor to 0..1, so at or above lowestSteerAtSpeed the angle is
 		// highSpeedSteerAngel, and half that speed gives the midpoint. The result is then scaled
@@ -188,7 +188,7 @@ public class WheelAndroidScript : MonoBehaviour
         wheelCollider.steerAngle = steerAngle;
     }
 
-    void TorqueControle()
+    void TorqueControl()
     {
         // Torque is applied only between -maxReverseSpeed and topSpeed while not braked. Outside
         // that it is cut and the hand brake logic runs.
