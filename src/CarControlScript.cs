@@ -40,7 +40,7 @@ public class CarControlScript : MonoBehaviour
 		currentSpeed = transform.InverseTransformDirection(rigidbody.velocity).z * 3.6f;
 
 		// The hand brake holds braked while it is applied and lets it go once, on release.
-		if (GameConstants.IsCarBrakeAppying)
+		if (GameConstants.IsCarBrakeApplying)
 		{
 			HandBrake();
 		}

@@ -29,7 +29,7 @@ public static class GameConstants
 	public static bool IsLevelRunning = true;
 	public static bool IsGamePaused = false;
 	public static bool IsLevelFinished = false;
-	public static bool IsCarBrakeAppying = false;
+	public static bool IsCarBrakeApplying = false;
 	public static bool IsGameOver = false;
 	public static bool IsFirstTimeGameStart = true;
 	public static bool IsSoomlaStoreInitialized = false;

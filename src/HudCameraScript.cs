@@ -111,7 +111,7 @@ public class HudCameraScript : MonoBehaviour
 		{
 			// Cleared at once so this block runs a single time per level end.
 			GameConstants.IsLevelFinished = false;
-			GameConstants.IsCarBrakeAppying = true;
+			GameConstants.IsCarBrakeApplying = true;
 			CarControlScriptObj.HandBrake();
 			WheelAndroidScriptObj.HandBrake();		
 		
@@ -228,12 +228,12 @@ public class HudCameraScript : MonoBehaviour
 	
 	void HandBrakeButtonClickEvent()
 	{
-			GameConstants.IsCarBrakeAppying = true;
+			GameConstants.IsCarBrakeApplying = true;
 	}
 	
 	void HandBrakeButtonReleaseEvent()
 	{
-			GameConstants.IsCarBrakeAppying = false;
+			GameConstants.IsCarBrakeApplying = false;
 	}
 		
 	void HornButtonClickEvent()

@@ -181,7 +181,7 @@ public class LevelDialogeScript : MonoBehaviour {
 
 		// GameConstants values are static and outlive the scene load, so the run state is reset
 		// before reloading.
-		GameConstants.IsCarBrakeAppying = false;
+		GameConstants.IsCarBrakeApplying = false;
        
 		GameConstants.CurrentCheckPoint = 0;
         GameConstants.IsLevelFinished = false;
@@ -208,7 +208,7 @@ public class LevelDialogeScript : MonoBehaviour {
 		//Play Button Sound
 		PlayButtonSound();
 
-		GameConstants.IsCarBrakeAppying = false;
+		GameConstants.IsCarBrakeApplying = false;
        
         GameConstants.IsLevelFinished = false;
 		GameConstants.IsLevelRunning = true;
@@ -230,7 +230,7 @@ public class LevelDialogeScript : MonoBehaviour {
 		//Play Button Sound
 		PlayButtonSound();
 
-		GameConstants.IsCarBrakeAppying = false;
+		GameConstants.IsCarBrakeApplying = false;
 
         GameConstants.IsLevelFinished = false;
 		GameConstants.IsLevelRunning = true;

@@ -50,7 +50,7 @@ public class LevelEndTests
 			run.Run("wait 0.1");
 			Play(run, 0);
 			Assert.True(GameRun.Script<HudCameraScript>().CarControlScriptObj.braked);
-			Assert.True(GameConstants.IsCarBrakeAppying);
+			Assert.True(GameConstants.IsCarBrakeApplying);
 			Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevelsNumber"));
 			run.Run("wait 1.5");
 			Assert.Null(GameRun.Find("LevelDialoge"));
@@ -91,7 +91,7 @@ public class LevelEndTests
 				Assert.Equal(c[1], Application.loadedLevelName);
 				run.Run("wait 2.5");
 				Assert.Null(GameRun.Find("LevelDialoge"));
-				Assert.False(GameConstants.IsCarBrakeAppying);
+				Assert.False(GameConstants.IsCarBrakeApplying);
 				Assert.Equal(c[0] == "RestartLevelButton", GameRun.Find("InstructionDialoge") != null);
 			}
 	}
